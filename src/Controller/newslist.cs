@@ -31,7 +31,7 @@ namespace LorleVik.Controller
             }
              if (typeid > 0)
             {
-                where.Add(DbHelper.MakeAndWhere(string.Format("(','+[typelist]+',') LIKE '%,{0},%'", typeid), WhereType.Not,""));
+                where.Add(DbHelper.MakeAndWhere(string.Format("(','||[typelist]||',') LIKE '%,{0},%'", typeid), WhereType.Custom,""));
             }
            
             OrderByParam[] orderby = new OrderByParam[] { DbHelper.MakeOrderBy("postdatetime", OrderBy.DESC) };

@@ -45,7 +45,7 @@ namespace LorleVik
             where.Add(DbHelper.MakeAndWhere("status", 1));
             if (typeid > 0)
             {
-                where.Add(DbHelper.MakeAndWhere(string.Format("(','+[typelist]+',') LIKE '%,{0},%'", typeid), WhereType.Not, ""));
+                where.Add(DbHelper.MakeAndWhere(string.Format("(','||[typelist]||',') LIKE '%,{0},%'", typeid), WhereType.Custom, ""));
             }
             return DbHelper.ExecuteTopList<NewsInfo>(num, new OrderByParam[] { DbHelper.MakeOrderBy("postdatetime", OrderBy.DESC) }, where.ToArray());
         }

@@ -137,10 +137,10 @@ namespace LorleVik.Controller
             if (typeid > 0)
             {
                 typeinfo=DbHelper.ExecuteModel<TypeInfo>(typeid);
-                sqls.Add(DbHelper.MakeAndWhere(string.Format("(','+[typeid]+',') LIKE '%,{0},%'",typeid), WhereType.Custom, ""));
+                sqls.Add(DbHelper.MakeAndWhere(string.Format("(','||[typelist]||',') LIKE '%,{0},%'",typeid), WhereType.Custom, ""));
             }
             OrderByParam[] orderbys = new OrderByParam[] { 
-					DbHelper.MakeOrderBy("postdatetime",OrderBy.Desc)
+					DbHelper.MakeOrderBy("postdatetime",OrderBy.DESC)
 				};
             newslist = DbHelper.ExecuteList<NewsInfo>(pager, orderbys, sqls.ToArray());
             zNodes = GetSortTree(sortinfo.channelid, 0);
