@@ -20,7 +20,7 @@ namespace LorleVik.Tests
     /// Each test gets a web root of its own holding a fresh database made from the schema files,
     /// and runs pages through ASP.NET's own request cycle.
     /// </summary>
-    public abstract class Site
+    public abstract class Site : IDisposable
     {
         protected readonly string root = Path.Combine(Path.GetTempPath(), "lorlevik-" + Guid.NewGuid().ToString("N"));
 
@@ -36,6 +36,11 @@ namespace LorleVik.Tests
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData("DataDirectory", this.root);
             Sql(File.ReadAllText(Path.Combine(repo, "src/LorleVik/lorlevik.sql")) + File.ReadAllText(Path.Combine(repo, "stubs/fangpage.sql")));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.root, true);
         }
 
         protected static object Sql(string sql)
