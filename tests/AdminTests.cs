@@ -114,7 +114,7 @@ namespace LorleVik.Tests
             Add(new NewsInfo { sortid = 1, title = "plain" });
 
             Run run = Get<newsmanage>("sortid=1&typeid=1", 1);
-            Assert.Equal("picture,video", string.Join(",", run.Field<List<NewsInfo>>("newslist").Select(x => x.title).OrderBy(x => x)));
+            Assert.Equal("picture,video", Titles(run.Field<List<NewsInfo>>("newslist").OrderBy(x => x.title)));
             Assert.Contains("{ id: 3, pId: 1, name: \"国内新闻\"", run.Field<string>("zNodes"));
         }
 
@@ -126,7 +126,7 @@ namespace LorleVik.Tests
             int c = Add(new NewsInfo { sortid = 3, title = "c" });
 
             Run run = Post<newsstatus>("sortid=1&sortlist=1,3", 1, null, "chkid", a + "," + b, "action", "status");
-            Assert.Equal("c", string.Join(",", run.Field<List<NewsInfo>>("newslist").Select(x => x.title)));
+            Assert.Equal("c", Titles(run.Field<List<NewsInfo>>("newslist")));
             Assert.Equal(1, News(b).status);
             Post<newsstatus>("sortid=1&sortlist=1,3", 1, null, "chkid", c.ToString(), "action", "delete");
             Assert.Equal("a@1;b@3", Rows());

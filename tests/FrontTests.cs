@@ -13,11 +13,6 @@ namespace LorleVik.Tests
     /// </summary>
     public class FrontTests : Site
     {
-        private static string Titles(Run run, string field)
-        {
-            return string.Join(",", run.Field<List<NewsInfo>>(field).Select(x => x.title));
-        }
-
         [Fact]
         public void NewslistOfASortTakesItsChildSortsApprovedOnlyNewestFirstPaged()
         {
@@ -26,9 +21,9 @@ namespace LorleVik.Tests
             Add(new NewsInfo { sortid = 1, title = "pending", status = 0 });
             Add(new NewsInfo { sortid = 2, title = "other", status = 1 });
 
-            Assert.Equal("child,old", Titles(Get<newslist>("sortid=1"), "_newslist"));
+            Assert.Equal("child,old", Titles(Get<newslist>("sortid=1").Field<List<NewsInfo>>("_newslist")));
             Run page2 = Get<newslist>("sortid=1&pagesize=1&pageindex=2");
-            Assert.Equal("old", Titles(page2, "_newslist"));
+            Assert.Equal("old", Titles(page2.Field<List<NewsInfo>>("_newslist")));
             Assert.Equal(2, page2.Field<Pager>("pager").total);
         }
 
@@ -39,8 +34,8 @@ namespace LorleVik.Tests
             Add(new NewsInfo { sortid = 2, channelid = 1, title = "video", status = 1, typelist = "2" });
             Add(new NewsInfo { sortid = 4, channelid = 2, title = "elsewhere", status = 1, typelist = "2" });
 
-            Assert.Equal("video,picture", Titles(Get<newslist>("channelid=1"), "_newslist"));
-            Assert.Equal("video", Titles(Get<newslist>("channelid=1&typeid=2"), "_newslist"));
+            Assert.Equal("video,picture", Titles(Get<newslist>("channelid=1").Field<List<NewsInfo>>("_newslist")));
+            Assert.Equal("video", Titles(Get<newslist>("channelid=1&typeid=2").Field<List<NewsInfo>>("_newslist")));
         }
 
         [Fact]
@@ -71,7 +66,7 @@ namespace LorleVik.Tests
             Add(new NewsInfo { sortid = 1, title = "harbour plans", status = 0 });
             Add(new NewsInfo { sortid = 2, title = "weather", status = 1 });
 
-            Assert.Equal("the harbour opens", Titles(Get<newssearch>("keyword=harbour"), "newslist"));
+            Assert.Equal("the harbour opens", Titles(Get<newssearch>("keyword=harbour").Field<List<NewsInfo>>("newslist")));
             Assert.Empty(Get<newssearch>("keyword=").Field<List<NewsInfo>>("newslist"));
         }
 

@@ -10,11 +10,6 @@ namespace LorleVik.Tests
     /// </summary>
     public class LogicTests : Site
     {
-        private static string Titles(System.Collections.Generic.List<NewsInfo> list)
-        {
-            return string.Join(",", list.Select(x => x.title));
-        }
-
         [Fact]
         public void LatestNewsOfASortTakesItsChildSortsApprovedOnlyNewestFirst()
         {
@@ -35,7 +30,7 @@ namespace LorleVik.Tests
             Add(new NewsInfo { sortid = 3, title = "both", status = 1, typelist = "2,1" });
             Add(new NewsInfo { sortid = 1, title = "video", status = 1, typelist = "2" });
 
-            Assert.Equal("both,picture", Titles(NewsBll.GetNewsList(10, 1, 1).OrderBy(x => x.title).ToList()));
+            Assert.Equal("both,picture", Titles(NewsBll.GetNewsList(10, 1, 1).OrderBy(x => x.title)));
         }
 
         [Fact]

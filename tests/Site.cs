@@ -62,6 +62,11 @@ namespace LorleVik.Tests
             return Convert.ToInt32(Sql("SELECT max(id) FROM LorleVik_News"));
         }
 
+        protected static string Titles(System.Collections.Generic.IEnumerable<NewsInfo> list)
+        {
+            return string.Join(",", list.Select(x => x.title));
+        }
+
         protected static NewsInfo News(int id)
         {
             return DbHelper.ExecuteModel<NewsInfo>(id);
