@@ -10,7 +10,7 @@ using Xunit;
 namespace LorleVik.Tests
 {
     /// <summary>
-    /// Jobs 9-12: the back office's pages; user 1 is an administrator, user 2 an editor
+    /// The back office's pages; user 1 is an administrator, user 2 an editor
     /// </summary>
     public class AdminTests : Site
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace LorleVik.Tests
 {
     /// <summary>
-    /// Jobs 1-6: the public site's pages
+    /// The public site's pages
     /// </summary>
     public class FrontTests : Site
     {

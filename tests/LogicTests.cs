@@ -6,7 +6,7 @@ using Xunit;
 namespace LorleVik.Tests
 {
     /// <summary>
-    /// Jobs 7 and 8: the list calls of NewsBll and ArticleBll that views make
+    /// The list calls of NewsBll and ArticleBll that views make
     /// </summary>
     public class LogicTests : Site
     {
