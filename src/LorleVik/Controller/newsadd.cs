@@ -60,7 +60,7 @@ namespace LorleVik.Controller
                 {
                     HttpPostedFile upfile = FPRequest.Files["uploadfile"];
                     UpLoad up = new UpLoad();
-                    string result = up.FileSaveAs(upfile, userid).ToString();
+                    string result = up.FileSaveAs(upfile, userid);
 
                     JsonData json = JsonMapper.ToObject(result);
                     if (json["error"].ToString() == "")

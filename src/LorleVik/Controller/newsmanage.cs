@@ -167,10 +167,9 @@ namespace LorleVik.Controller
                 {
                     _zNodes += ",";
                 }
-                string _autoOpen = "";
                 if (_sortinfo.subcounts > 0)
                 {
-                    _zNodes += "{ id: " + _sortinfo.id + ", pId: " + parentid + ", name: \"" + _sortinfo.name+"\"," + _autoOpen + "open:true, icon: \"" + webpath + (sysconfig.adminpath == "" ? "" : sysconfig.adminpath + "/") + "images/folders.gif\" }";
+                    _zNodes += "{ id: " + _sortinfo.id + ", pId: " + parentid + ", name: \"" + _sortinfo.name+"\",open:true, icon: \"" + webpath + (sysconfig.adminpath == "" ? "" : sysconfig.adminpath + "/") + "images/folders.gif\" }";
                     string childzNodes = GetSortTree(channelid, _sortinfo.id);
                     if (childzNodes != "")
                     {
@@ -179,7 +178,7 @@ namespace LorleVik.Controller
                 }
                 else
                 {
-                    _zNodes += "{ id: " + _sortinfo.id + ", pId: " + parentid + ", name: \"" + _sortinfo.name + "\"," + _autoOpen + "open:true, icon: \"" + webpath + (sysconfig.adminpath == "" ? "" : sysconfig.adminpath + "/") + "images/folder.gif\" }";
+                    _zNodes += "{ id: " + _sortinfo.id + ", pId: " + parentid + ", name: \"" + _sortinfo.name + "\",open:true, icon: \"" + webpath + (sysconfig.adminpath == "" ? "" : sysconfig.adminpath + "/") + "images/folder.gif\" }";
                 }
             }
             return _zNodes;
